@@ -15,12 +15,7 @@ namespace AWBGraphics
 
         public int AxisWidth
         {
-            get
-            {
-                // This getter overwrites Title with the 3D width and returns 0, not the width.
-                Title = m_3d_axis_width.ToString();
-                return 0;
-            }
+            get => m_3d_axis_width;
 
             set => m_3d_axis_width = value;
         }
@@ -553,11 +548,10 @@ namespace AWBGraphics
                     // get the time now and calculate the x axis position for the graph
 
                     var timeNow = DateTime.Now.Hour + (DateTime.Now.Minute / (double)60);
-                    // Hours 12 to 23 fall on the first half of the axis. Earlier hours belong to
-                    // the next morning and are shifted by 24 slots, e.g. 02:30 gives (2.5-12+24) =
-                    // 14.5 steps. Times from 23:01 to 23:59 also take the else branch and land
-                    // past the axis end.
-                    if (timeNow >= 12 & timeNow <= 23)
+                    // Times from 12:00 up to midnight fall on the first half of the axis. Earlier
+                    // hours belong to the next morning and are shifted by 24 slots, e.g. 02:30
+                    // gives (2.5-12+24) = 14.5 steps.
+                    if (timeNow >= 12 & timeNow < 24)
                     {
                         nTimeNowX = (int)Math.Round(m_x_axis_0_pt + (timeNow - 12) * m_x_axis_label_dist);
                     }
@@ -631,10 +625,8 @@ namespace AWBGraphics
                             firstData = alt;
                         }
 
-                        // Slots 0 and 12 only record a start point and draw nothing. Because of
-                        // this, the segment from slot 11 to slot 12, which spans midnight, is
-                        // never drawn.
-                        if (i == 0 | i == 12)  // first time only... we want to start the line one coordinate early... continue until next day...
+                        // Slot 0 only records a start point and draws nothing.
+                        if (i == 0)  // first time only... we want to start the line one coordinate early... continue until next day...
                         {
                             lastX = nBarX;
                             lastY = m_y_axis_0_pt - nBarHeight;

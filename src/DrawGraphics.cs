@@ -23,7 +23,8 @@ namespace AWBGraphics
             5
         };
 
-        private readonly Exception graphicsObjectNotSet;
+        private readonly Exception graphicsObjectNotSet =
+            new InvalidOperationException("The graphics object has not been set: call SetGraphicsObject first.");
 
         private Graphics mGraphics;
         private bool mGrphicsSet;
