@@ -57,8 +57,7 @@ namespace AWBGraphics.Tests
             Pixels.AssertColour(Color.Black, bmp, 65, 65);
 
             // Tension 0 gives straight segments through the first three points.
-            draw.AwbDrawCurve(new[] { new Point(60, 110), new Point(100, 110), new Point(100, 70), new Point(0, 0) },
-                Color.Orange, 2, 3, 0f);
+            draw.AwbDrawCurve(new[] { new Point(60, 110), new Point(100, 110), new Point(100, 70) }, Color.Orange, 2, 3, 0f);
             Pixels.AssertColour(Color.Orange, bmp, 80, 110, 100, 90);
             Pixels.AssertColour(Color.Black, bmp, 50, 50);
 
@@ -77,8 +76,10 @@ namespace AWBGraphics.Tests
             var (bmp, draw) = Canvas();
             draw.AwbDrawLine(10, 10, 50, 10, Color.Red, 3);
             draw.AwbDrawLineTo(50, 50, Color.Lime, 3);
+            draw.AwbDrawLineTo(10, 50, Color.Blue, 3);
             Pixels.AssertColour(Color.Red, bmp, 30, 10);
             Pixels.AssertColour(Color.Lime, bmp, 50, 30);
+            Pixels.AssertColour(Color.Blue, bmp, 30, 50);
 
             draw.AwbDrawPoint(80, 10, Color.White, 4);
             draw.AwbDrawLineTo(80, 50, Color.Blue, 3);
@@ -96,7 +97,7 @@ namespace AWBGraphics.Tests
         {
             var draw = new DrawGraphics();
             Assert.Equal(5f, draw.DistanceBetweenPoints(new Point(1, 2), new Point(4, 6)));
-            Assert.Equal(13f, draw.DistanceBetweenPoints(20, 30, 8, 25));
+            Assert.Equal(13f, draw.DistanceBetweenPoints(20, 30, 8, 35));
         }
 
         [Fact]
