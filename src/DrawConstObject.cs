@@ -560,8 +560,9 @@ namespace AWBGraphics
         }
 
         GetRGBforSpectralType(stype, subtype, ref RBGColours);
-        // Tinting is done after the bitmap is chosen, so the spectral colour replaces the bright
-        // pixels of that magnitude's image.
+        // Tinting is done on a copy of the chosen bitmap, so the spectral colour replaces the
+        // bright pixels for this star only and the magnitude's image stays as it was.
+        starBmp = new Bitmap(starBmp);
         ChangStarImageToSpectralColour(ref starBmp, RBGColours);
       }
 
@@ -569,6 +570,8 @@ namespace AWBGraphics
       // and rotates around teh centre, not the top left corner
 
             mGraphics.DrawImage(starBmp, Convert.ToInt32(pX - starWidth), Convert.ToInt32(pY - starHeight));
+      if (pSpectralType.Length > 0)
+        starBmp.Dispose();
     }
     /// <summary>
     /// Same as DrawStar, but with the UCAC4 bitmap set, which goes down to magnitude 16 and has no
@@ -2049,7 +2052,7 @@ namespace AWBGraphics
 
             if (r > threhold | g > threhold | b > threhold)
             {
-              pStarImage.SetPixel(intX, intY, pSpectralCour);
+              pStarImage.SetPixel(intX, intY, Color.FromArgb(pStarImage.GetPixel(intX, intY).A, pSpectralCour));
             }
           }
         }

@@ -98,6 +98,9 @@ namespace AWBGraphics.Tests
             AssertSquare(Color.FromArgb(185, 201, 255), 70, 20, 79, 29);
             chart.DrawStar(0, 25, 75, "X1");
             AssertSquare(Color.White, 15, 65, 34, 84);
+            // The tint is for that star alone: the next star of the band keeps the plain image.
+            chart.DrawStar(2, 75, 75, "");
+            AssertSquare(Color.White, 67, 67, 82, 82);
         }
 
         [Fact]
