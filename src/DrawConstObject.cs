@@ -1196,12 +1196,13 @@ namespace AWBGraphics
           break;
 
         case DeepSkyDrawType.comet:
-          // The resized image replaces cometBmp, so the next comet scales from this copy rather
-          // than from the resource.
-          cometBmp = ResizeImage(cometBmp, mDSOObjectSize.comet, mDSOObjectSize.comet);
+          // Each comet is scaled from cometBmp into a copy, which is disposed once drawn, so
+          // every comet starts from the same image.
+          Bitmap cometImg = ResizeImage(cometBmp, mDSOObjectSize.comet, mDSOObjectSize.comet);
           pOSWidth = (int)(Math.Round((double)mDSOObjectSize.comet / 2));
           pOSHeight = (int)Math.Round((double)mDSOObjectSize.comet / 2);
-          mGraphics.DrawImage(cometBmp, pX - pOSWidth, pY - pOSHeight);
+          mGraphics.DrawImage(cometImg, pX - pOSWidth, pY - pOSHeight);
+          cometImg.Dispose();
           break;
         case DeepSkyDrawType.ngcObject: // NGC Object
           pOSWidth = (int)(Math.Round((double)mDSOObjectSize.ngcObject / 2));

@@ -14,7 +14,7 @@ namespace AWBGraphics.Tests
             var sizes = new DrawConstObject.DSOSizes
             {
                 galaxy = 30, globClutser = 30, openCluster = 30, planetNeb = 30, diffuseNeb = 30, planet = 30,
-                ngcObject = 30, varStarBrighterMag5 = 20, varStarDimmerMag5 = 12, varStarDimmerMag8 = 6
+                ngcObject = 30, comet = 16, varStarBrighterMag5 = 20, varStarDimmerMag5 = 12, varStarDimmerMag8 = 6
             };
             Clear(Color.Black);
             chart.SetGraphicsObject(bmp, sizes);
@@ -175,6 +175,22 @@ namespace AWBGraphics.Tests
                     Assert.True(expected[i].ToArgb() == actual.ToArgb(), $"{catalogue} {code}: probe {i} is {actual}");
                 }
             }
+        }
+
+        [Fact]
+        public void DrawDSOScalesEachCometFromTheSameImage()
+        {
+            // A redraw at another zoom changes the comet size; back at 16 px it must look the same.
+            chart.DrawDSO(DrawConstObject.DSOCatalogue.Comet, "", false, 25, 50);
+            var sizes = new DrawConstObject.DSOSizes { comet = 3 };
+            chart.SetGraphicsObject(bmp, sizes);
+            chart.DrawDSO(DrawConstObject.DSOCatalogue.Comet, "", false, 50, 90);
+            sizes.comet = 16;
+            chart.SetGraphicsObject(bmp, sizes);
+            chart.DrawDSO(DrawConstObject.DSOCatalogue.Comet, "", false, 75, 50);
+            for (int x = 15; x < 35; x++)
+                for (int y = 40; y < 60; y++)
+                    Assert.Equal(bmp.GetPixel(x, y), bmp.GetPixel(x + 50, y));
         }
 
         [Fact]
