@@ -1384,8 +1384,8 @@ namespace AWBGraphics
         starBmpMag4 = new Bitmap(Resources.StarMag4);
         starBmpMag5 = new Bitmap(Resources.StarMag5);
         starBmpMag6 = new Bitmap(Resources.StarMag6);
-        starBmpMag7 = new Bitmap(Resources.StarMag6);
-        starBmpMag8 = new Bitmap(Resources.StarMag6);
+        starBmpMag7 = new Bitmap(Resources.StarMag7);
+        starBmpMag8 = new Bitmap(Resources.StarMag8);
 
         moon0 = new Bitmap(Resources.moon_0);
         moon7 = new Bitmap(Resources.moon_7);
@@ -1425,6 +1425,8 @@ namespace AWBGraphics
         FlipBlackWhitePixels(ref starBmpMag4);
         FlipBlackWhitePixels(ref starBmpMag5);
         FlipBlackWhitePixels(ref starBmpMag6);
+        FlipBlackWhitePixels(ref starBmpMag7);
+        FlipBlackWhitePixels(ref starBmpMag8);
 
         FlipBlackWhitePixels(ref moon0);
         FlipBlackWhitePixels(ref moon7);
@@ -1463,6 +1465,8 @@ namespace AWBGraphics
         starBmpMag4.Dispose();
         starBmpMag5.Dispose();
         starBmpMag6.Dispose();
+        starBmpMag7.Dispose();
+        starBmpMag8.Dispose();
 
         moon0.Dispose();     // diposes all moon bitmaps then make a copy, flip colours, and make transparent
         moon7.Dispose();
@@ -1486,6 +1490,8 @@ namespace AWBGraphics
         starBmpMag4 = new Bitmap(Resources.StarMag4);
         starBmpMag5 = new Bitmap(Resources.StarMag5);
         starBmpMag6 = new Bitmap(Resources.StarMag6);
+        starBmpMag7 = new Bitmap(Resources.StarMag7);
+        starBmpMag8 = new Bitmap(Resources.StarMag8);
 
         moon0 = new Bitmap(Resources.moon_0);
         moon7 = new Bitmap(Resources.moon_7);
@@ -1508,6 +1514,8 @@ namespace AWBGraphics
         starBmpMag4.MakeTransparent();
         starBmpMag5.MakeTransparent();
         starBmpMag6.MakeTransparent();
+        starBmpMag7.MakeTransparent();
+        starBmpMag8.MakeTransparent();
 
         moon0.MakeTransparent(Color.Black);    // makes the bmp image tranparent, so the backround of checkimg is not drawn on top of the chart
         moon7.MakeTransparent(Color.Black);
