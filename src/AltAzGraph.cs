@@ -647,13 +647,13 @@ namespace AWBGraphics
                             lastData = alt;
                         }
 
-                        // for the last value - join it back to the first value to close the curve.  this is causing the algorithm some issues.
+                        // for the last value - join it to the first value, placed one slot on at the next noon, to close the curve.
 
                         if (i == m_plotPoints.GetLength(0) - 1)
                         {
                             if (lastData > 0 & firstData > 0)
                             {
-                                m_graphics.DrawLine(dataLinePen, lastX, lastY, firstX, firstY);
+                                m_graphics.DrawLine(dataLinePen, lastX, lastY, firstX + m_plotPoints.GetLength(0) * m_x_axis_label_dist, firstY);
                             }
                         }
                     }

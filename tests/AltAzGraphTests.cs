@@ -95,6 +95,13 @@ namespace AWBGraphics.Tests
             Assert.True(IsData(298, 87));
             Assert.True(IsData(364, 120));
             Assert.False(IsData(357, 240));
+
+            // Up at both noons, down between: the last row joins to the next noon at 40 degrees
+            // (y 168), not back across the chart to the first.
+            Plot(i => i < 4 || i > 20 ? 40 : -10);
+            graph.DrawAltAzChart(0, 0);
+            Assert.True(IsData(562, 168));
+            Assert.False(IsData(300, 168));
         }
 
         [Fact]
