@@ -140,7 +140,7 @@ namespace AWBGraphics
             set => m_sun_rise = value;
         }
 
-        private Array m_plotPoints = Array.CreateInstance(typeof(float), 24, 1, 1);
+        private Array m_plotPoints = Array.CreateInstance(typeof(float), 24, 3);
 
         public Array PlotXYPoints
         {
@@ -465,10 +465,9 @@ namespace AWBGraphics
                 // see if we want to use automatic scaling
                 if (m_scaleAltitude)
                 {
-                    // Start below any real altitude so the first sample always replaces it. If
-                    // every sample stays at or below -96, the +6 and rounding below give a maximum
-                    // of 0 or less, and then the Y tick spacing further down divides by zero or
-                    // goes negative.
+                    // Start below any real altitude so the first sample always replaces it. A peak
+                    // below about 5 degrees would round to a maximum of 0 or less, so the axis is
+                    // kept at least 10 degrees high.
                     m_max_altitude = -90;
                     int iLimit3 = m_plotPoints.GetLength(0) - 1;
                     for (int i = 0; i <= iLimit3; i++)
@@ -487,6 +486,8 @@ namespace AWBGraphics
                     m_max_altitude = RoundToSignificant(m_max_altitude + 6, 10);
                     if (m_max_altitude > 90)
                         m_max_altitude = 90;
+                    if (m_max_altitude < 10)
+                        m_max_altitude = 10;
 
                 }
                 else
