@@ -212,8 +212,8 @@ namespace AWBGraphics
             set
             {
                 m_dataLinePenColour = value;
-                // A new pen replaces the old one without disposing it. Dispose releases only the
-                // current pen.
+                // The old pen is disposed before the new one replaces it.
+                dataLinePen?.Dispose();
                 dataLinePen = new Pen(value, 7);
             }
         }
@@ -281,8 +281,11 @@ namespace AWBGraphics
         {
             try
             {
-                // first do a canvas to draw on
+                // first do a canvas to draw on. The last one is disposed once the picturebox shows
+                // the new one.
+                var oldImg = m_img;
                 m_img = new Bitmap(m_pb.Width, m_pb.Height);
+                m_graphics?.Dispose();
                 m_graphics = Graphics.FromImage(m_img);
 
 
@@ -319,6 +322,7 @@ namespace AWBGraphics
                 ControlPaint.DrawBorder3D(m_graphics, picBoxRect, Border3DStyle.Raised);
 
                 // fill in container area with a gradient
+                m_myBrush?.Dispose();
                 m_myBrush = new LinearGradientBrush(picBoxRect, Colour_AltAzGraphContainerBackgroundStart, Colour_AltAzGraphContainerBackgroundEnd, LinearGradientMode.Vertical);
                 m_graphics.FillRectangle(m_myBrush, picBoxRect);
 
@@ -451,6 +455,7 @@ namespace AWBGraphics
 
                 // add what we've just drawn to the picturebox
                 m_pb.Image = m_img;
+                oldImg?.Dispose();
             }
             catch (Exception)
             {
@@ -504,6 +509,7 @@ namespace AWBGraphics
                 }
 
                 // set up our graph again
+                m_graphics?.Dispose();
                 m_graphics = Graphics.FromImage(m_img);
 
                 short nBarHeight;
@@ -733,6 +739,7 @@ namespace AWBGraphics
             // e.g. 19.6 becomes 20.
             int nSunSet = (int)Math.Round(pSunSet);
             int nSunRise = (int)Math.Round(pSunRise);
+            m_graphics?.Dispose();
             m_graphics = Graphics.FromImage(m_img);
 
             // Work out x position for sunset and sunrise plot points
@@ -812,7 +819,9 @@ namespace AWBGraphics
                     BrushNightZone.Dispose();
                     axisPen.Dispose();
                     dataLinePen.Dispose();
+                    timeNowPen.Dispose();
                     m_AxisLabelFont.Dispose();
+                    m_AxisSmallLabelFont.Dispose();
                     m_TitleFont.Dispose();
                     m_LabelFont.Dispose();
                     m_myBrush?.Dispose();

@@ -240,6 +240,7 @@ namespace AWBGraphics
     /// </summary>
     public void SetGraphicsObject(Bitmap bmp, DSOSizes pDSOSizes)
     {
+      mGraphics?.Dispose();
       mGraphics = Graphics.FromImage(bmp);
 
       // Speed-oriented settings, since charts draw many small symbols.
@@ -2138,10 +2139,12 @@ namespace AWBGraphics
         ucac4StarBmpMag14.Dispose();
         ucac4StarBmpMag15.Dispose();
         ucac4StarBmpMag16.Dispose();
+        doubleStarLT3.Dispose();
+        doubleStarGT3.Dispose();
         cometBmp.Dispose();
         sunImg.Dispose();
         mGraphics?.Dispose();
-        mGraphics?.Dispose();
+        draw.GraphicsObject?.Dispose();
       }
     }
   }

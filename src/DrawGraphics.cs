@@ -47,6 +47,7 @@ namespace AWBGraphics
         {
             // Every drawing call throws until this has run, and all later drawing goes onto this
             // bitmap.
+            mGraphics?.Dispose();
             mGraphics = Graphics.FromImage(bmp);
             mGraphics.CompositingMode = CompositingMode.SourceOver;
             mGraphics.CompositingQuality = CompositingQuality.HighQuality;
