@@ -304,7 +304,8 @@ namespace AWBGraphics
 
         public static Image ImageFromByteArray(byte[] pBytes)
         {
-            using MemoryStream ms = new(pBytes, 0, pBytes.Length);
+            // The stream is left open: the image reads from it for as long as the image is in use.
+            MemoryStream ms = new(pBytes, 0, pBytes.Length);
             ms.Write(pBytes, 0, pBytes.Length);
             Image image = Image.FromStream(ms, true);
             return image;
