@@ -1115,8 +1115,8 @@ namespace AWBGraphics
           pOSWidth = (int)(Math.Round((double)mDSOObjectSize.galaxy / 2));
           pOSHeight = (int)(Math.Round((double)mDSOObjectSize.galaxy / 2 / 2));
 
-          // Galaxy as a red ellipse size/2 wide and size tall. Example: size 16 draws an 8 x 16
-          // box from (pX-8, pY-4).
+          // Galaxy as a red ellipse size wide and size/2 tall (AwbFillElipse takes the height
+          // first). Example: size 16 draws a 16 x 8 box from (pX-8, pY-4).
           draw.AwbFillElipse(pX - pOSWidth, pY - pOSHeight, (int)(Math.Round((double)mDSOObjectSize.galaxy / 2)), mDSOObjectSize.galaxy, Color.Red);
           draw.AwbDrawElipse(pX - pOSWidth, pY - pOSHeight, (int)(Math.Round((double)mDSOObjectSize.galaxy / 2)), mDSOObjectSize.galaxy, Color.White);
 
