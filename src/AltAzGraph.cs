@@ -745,8 +745,9 @@ namespace AWBGraphics
             // Work out x position for sunset and sunrise plot points
             int nSunSetX;
             // This uses the same noon-based wrap as the time-now marker: hours before 12 move to
-            // the second half of the axis.
-            if (nSunSet >= 12 & nSunSet <= 23)
+            // the second half of the axis, and 24 (a time that rounds up to midnight) stays at
+            // midnight.
+            if (nSunSet >= 12 & nSunSet <= 24)
             {
                 nSunSetX = m_x_axis_0_pt + (nSunSet - 12) * m_x_axis_label_dist;
             }
@@ -759,7 +760,7 @@ namespace AWBGraphics
 
 
             int nSunRiseX;
-            if (nSunRise >= 12 & nSunRise <= 23)
+            if (nSunRise >= 12 & nSunRise <= 24)
             {
                 nSunRiseX = m_x_axis_0_pt + (nSunRise - 12) * m_x_axis_label_dist;
             }

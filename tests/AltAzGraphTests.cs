@@ -60,6 +60,11 @@ namespace AWBGraphics.Tests
             Pixels.AssertColour(Color.Gray, Image, 100, 276, 54, 150);
             Assert.NotEqual(Color.Black.ToArgb(), Image.GetPixel(300, 300).ToArgb());
 
+            // A sunset that rounds to 24 starts the night at midnight, x 317.
+            graph.Init12to12AltAzChart(6.5, 23.6);
+            Pixels.AssertColour(Night, Image, 320, 100, 440, 100);
+            Pixels.AssertColour(Color.Black, Image, 310, 100, 460, 100);
+
             // The compact view fills the box: axes at x 0 and y 350, 25 px an hour, 39 px per 10 degrees.
             graph.Init12to12AltAzChart(6.5, 19.75, pcompactView: true);
             Pixels.AssertColour(Night, Image, 300, 100, 210, 60, 445, 320);
