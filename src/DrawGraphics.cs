@@ -307,6 +307,8 @@ namespace AWBGraphics
             // The stream is left open: the image reads from it for as long as the image is in use.
             MemoryStream ms = new(pBytes, 0, pBytes.Length);
             ms.Write(pBytes, 0, pBytes.Length);
+            // The write leaves the stream at its end, and GDI+ reads the image from where it is.
+            ms.Position = 0;
             Image image = Image.FromStream(ms, true);
             return image;
         }
