@@ -1,5 +1,3 @@
-using AWBGraphics.My.Resources;
-using AWBLibrary;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -34,7 +32,7 @@ namespace AWBGraphics
         /// <summary>
         /// Used whenever AwbPrintText gets no font.
         /// </summary>
-        private readonly Font defaultFont = new("Microsoft Sans Serif", 9.75F, FontStyle.Regular);
+        private readonly Font defaultFont = new(FONT_NAME, FONT_SIZE, FONT_STYLE);
         private const string FONT_NAME = "Microsoft Sans Serif";
 
         private const float FONT_SIZE = 9.75F;
@@ -306,11 +304,7 @@ namespace AWBGraphics
         {
             // The stream is left open: the image reads from it for as long as the image is in use.
             MemoryStream ms = new(pBytes, 0, pBytes.Length);
-            ms.Write(pBytes, 0, pBytes.Length);
-            // The write leaves the stream at its end, and GDI+ reads the image from where it is.
-            ms.Position = 0;
-            Image image = Image.FromStream(ms, true);
-            return image;
+            return Image.FromStream(ms, true);
         }
     }
 }
