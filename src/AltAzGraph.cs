@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Runtime.CompilerServices;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -147,10 +146,8 @@ namespace AWBGraphics
             get => m_plotPoints;
             set
             {
-                // This allocation is replaced at once by the value assigned below. The array is
-                // expected to be 2D, with column 0 unused, column 1 holding azimuth and column 2
-                // holding altitude.
-                m_plotPoints = Array.CreateInstance(typeof(float), 10, 3); // X,Y - just an example
+                // The array is expected to be 2D, with column 0 unused, column 1 holding azimuth
+                // and column 2 holding altitude.
                 m_plotPoints = value;
             }
         }
@@ -295,10 +292,10 @@ namespace AWBGraphics
                     // The full view reserves margins: 50 px left for the altitude labels, 70 px
                     // below for hour, azimuth and axis text, 30 px right and 30 px top for the
                     // title.
-                    m_x_axis_0_pt = (int)(50 + m_border_size);
-                    m_y_axis_0_pt = (int)(m_pb.Height - 50 - m_border_size - 20);
-                    m_x_axis_max_pt = (int)(m_pb.Width - m_border_size - 30);
-                    m_y_axis_max_pt = (int)(m_border_size + 30);
+                    m_x_axis_0_pt = 50 + m_border_size;
+                    m_y_axis_0_pt = m_pb.Height - 50 - m_border_size - 20;
+                    m_x_axis_max_pt = m_pb.Width - m_border_size - 30;
+                    m_y_axis_max_pt = m_border_size + 30;
                     // Half the plot width, not the screen x of the centre: it leaves out
                     // m_x_axis_0_pt. Labels placed from it sit left of the true middle by the left
                     // margin, e.g. width 500 with border 0 gives 0pt 50, max 470, mid 210 instead
@@ -474,8 +471,7 @@ namespace AWBGraphics
                     // below about 5 degrees would round to a maximum of 0 or less, so the axis is
                     // kept at least 10 degrees high.
                     m_max_altitude = -90;
-                    int iLimit3 = m_plotPoints.GetLength(0) - 1;
-                    for (int i = 0; i <= iLimit3; i++)
+                    for (int i = 0; i <= m_plotPoints.GetLength(0) - 1; i++)
                     {
                         // Column 2 holds altitude. Conversions.ToInteger rounds the float, so
                         // fractional peaks count as their nearest whole degree.
@@ -534,8 +530,7 @@ namespace AWBGraphics
                 int nTimeNowX = 0;
 
 
-                int iLimit2 = m_plotPoints.GetLength(0) - 1;
-                for (int i = 0; i <= iLimit2; i++)
+                for (int i = 0; i <= m_plotPoints.GetLength(0) - 1; i++)
                 {
                     // The result of this conversion is discarded. Column 0 is read only so that a
                     // non-numeric value still throws.
@@ -590,10 +585,6 @@ namespace AWBGraphics
                             Point p2 = new Point(nBarX + m_3d_axis_width, m_y_axis_0_pt - nBarHeight);
                             Point p3 = new Point(nBarX + m_3d_axis_width, m_y_axis_0_pt);
                             Point[] myPoints = new[] { p0, p1, p2, p3 };
-                            myPoints[0] = p0;
-                            myPoints[1] = p1;
-                            myPoints[2] = p2;
-                            myPoints[3] = p3;
                             m_graphics.FillPolygon(brushDataLine, myPoints);
                             m_graphics.DrawPolygon(axisPen, myPoints);
 
@@ -646,7 +637,7 @@ namespace AWBGraphics
                             // line breaks wherever the object has set.
                             if (alt > 0 & lastData > 0)
                             {
-                                m_graphics.DrawLine(dataLinePen, lastX, lastY, (int)nBarX, m_y_axis_0_pt - nBarHeight);
+                                m_graphics.DrawLine(dataLinePen, lastX, lastY, nBarX, m_y_axis_0_pt - nBarHeight);
                             }
 
                             lastX = nBarX;
@@ -798,9 +789,7 @@ namespace AWBGraphics
         /// </summary>
         private static int RoundToSignificant(int pNumb, int pSig)
         {
-            int rndTo = (int)Math.Round(Math.Round((double)pNumb / (double)pSig, 0) * pSig);
-
-            return rndTo;
+            return (int)Math.Round(Math.Round((double)pNumb / pSig, 0) * pSig);
         }
 
         #region IDisposable Support
@@ -810,26 +799,23 @@ namespace AWBGraphics
         {
             if (disposing)
             {
-                {
-                    brush3DBorder.Dispose();
-                    brushAxisLine.Dispose();
-                    brushDataLine.Dispose();
-                    brushAltAzGphBackground.Dispose();
-                    BrushAxisText.Dispose();
-                    BrushAltText.Dispose();
-                    BrushNightZone.Dispose();
-                    axisPen.Dispose();
-                    dataLinePen.Dispose();
-                    timeNowPen.Dispose();
-                    m_AxisLabelFont.Dispose();
-                    m_AxisSmallLabelFont.Dispose();
-                    m_TitleFont.Dispose();
-                    m_LabelFont.Dispose();
-                    m_myBrush?.Dispose();
-                    m_img?.Dispose();
-                    m_graphics?.Dispose();
-                }
-
+                brush3DBorder.Dispose();
+                brushAxisLine.Dispose();
+                brushDataLine.Dispose();
+                brushAltAzGphBackground.Dispose();
+                BrushAxisText.Dispose();
+                BrushAltText.Dispose();
+                BrushNightZone.Dispose();
+                axisPen.Dispose();
+                dataLinePen.Dispose();
+                timeNowPen.Dispose();
+                m_AxisLabelFont.Dispose();
+                m_AxisSmallLabelFont.Dispose();
+                m_TitleFont.Dispose();
+                m_LabelFont.Dispose();
+                m_myBrush?.Dispose();
+                m_img?.Dispose();
+                m_graphics?.Dispose();
             }
         }
 
