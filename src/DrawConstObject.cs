@@ -278,17 +278,17 @@ namespace AWBGraphics
 
     public void DrawMoon(int pX, int pY, int pMoonPhase, float pMoonAgeDays, float pSizeReduction)
     {
-      int moonHgt;             // used to scale the figure
-      int moonWdth;
+      int moonWdth;             // used to scale the figure
+      int moonHgt;
       int moonHalfHgt;            // half moon size
       int moonHalfWdth;
       short moonAgeInImageTable = 0;
 
       // images are 100 by 100
-      moonHgt = (int)(Math.Round(moon100.Width * pSizeReduction));
-      moonWdth = (int)(Math.Round(moon100.Height * pSizeReduction));
-      moonHalfWdth = (int)(Math.Round((double)moonHgt / 2));
-      moonHalfHgt = (int)(Math.Round((double)moonWdth / 2));
+      moonWdth = (int)(Math.Round(moon100.Width * pSizeReduction));
+      moonHgt = (int)(Math.Round(moon100.Height * pSizeReduction));
+      moonHalfWdth = (int)(Math.Round((double)moonWdth / 2));
+      moonHalfHgt = (int)(Math.Round((double)moonHgt / 2));
 
       // Age as a share of the lunar cycle. For example, 14.765 days gives 50. Above 50 the moon is
       // waning.
@@ -337,70 +337,70 @@ namespace AWBGraphics
       switch (moonAgeInImageTable)
       {
         case 0:  // 0% illuminated
-          mGraphics.DrawImage(moon0, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon0, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 7:  // 7% illuminated
-          mGraphics.DrawImage(moon7, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon7, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 10:  // 10% illuminated
-          mGraphics.DrawImage(moon10, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon10, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 20:  // 20% illuminated
-          mGraphics.DrawImage(moon20, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon20, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 30:  // 30% illuminated
-          mGraphics.DrawImage(moon30, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon30, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 40:  // 40% illuminated
-          mGraphics.DrawImage(moon40, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon40, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 50:  // 50% illuminated
-          mGraphics.DrawImage(moon50, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon50, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 60:  // 60% illuminated
-          mGraphics.DrawImage(moon60, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon60, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 70:  // 70% illuminated
-          mGraphics.DrawImage(moon70, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon70, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 80:  // 80% illuminated
-          mGraphics.DrawImage(moon80, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon80, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 90:  // 90% illuminated
-          mGraphics.DrawImage(moon90, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon90, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 100:  // 100% illuminated
-          mGraphics.DrawImage(moon100, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon100, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 110:
-          mGraphics.DrawImage(moon110, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon110, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 120:
-          mGraphics.DrawImage(moon120, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon120, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 130:
-          mGraphics.DrawImage(moon130, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon130, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 140:
-          mGraphics.DrawImage(moon140, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon140, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 150:
-          mGraphics.DrawImage(moon150, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon150, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 160:
-          mGraphics.DrawImage(moon160, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon160, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 170:
-          mGraphics.DrawImage(moon170, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon170, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 180:
-          mGraphics.DrawImage(moon180, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon180, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 190:
-          mGraphics.DrawImage(moon190, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon190, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
         case 193:
-          mGraphics.DrawImage(moon193, Convert.ToInt32(pX - moonHalfWdth), Convert.ToInt32(pY - moonHalfHgt), moonHgt, moonWdth);
+          mGraphics.DrawImage(moon193, pX - moonHalfWdth, pY - moonHalfHgt, moonWdth, moonHgt);
           break;
       }
     }
