@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Globalization;
-using System.Linq;
 using System.Reflection;
 
 namespace AWBGraphics
@@ -79,7 +78,7 @@ namespace AWBGraphics
 
     private DSOSizes mDSOObjectSize;
 
-    Bitmap sunImg = new System.Drawing.Bitmap(Resources.Sun);
+    Bitmap sunImg = new Bitmap(Resources.Sun);
 
     #region Star Bitmap Definitions, for default colours
 
@@ -415,7 +414,7 @@ namespace AWBGraphics
       sunWidth = (int)(Math.Round(sunImg.Width / 2.0));
       sunHeight = (int)(Math.Round(sunImg.Height / 2.0));
 
-            mGraphics.DrawImage(sunImg, Convert.ToInt32(pX - sunWidth), Convert.ToInt32(pY - sunHeight));
+      mGraphics.DrawImage(sunImg, pX - sunWidth, pY - sunHeight);
     }
 
     /// <summary>
@@ -570,7 +569,7 @@ namespace AWBGraphics
       // move widths and heights i antilaced to the image, this makes the stars center of origin i nthe center of the star
       // and rotates around teh centre, not the top left corner
 
-            mGraphics.DrawImage(starBmp, Convert.ToInt32(pX - starWidth), Convert.ToInt32(pY - starHeight));
+      mGraphics.DrawImage(starBmp, pX - starWidth, pY - starHeight);
       if (pSpectralType.Length > 0)
         starBmp.Dispose();
     }
@@ -731,7 +730,7 @@ namespace AWBGraphics
 
       // move widths and heights i antilaced to the image, this makes the stars center of origin i nthe center of the star
       // and rotates around teh centre, not the top left corner
-            mGraphics.DrawImage(bmp, Convert.ToInt32(pX - ucac4StarWidth), Convert.ToInt32(pY - ucac4StarHeight));
+      mGraphics.DrawImage(bmp, pX - ucac4StarWidth, pY - ucac4StarHeight);
     }
     /// <summary>
     /// Magnitude 3 and brighter uses the larger double-star bitmap. Dimmer stars use the other one,
@@ -1216,18 +1215,18 @@ namespace AWBGraphics
         case DeepSkyDrawType.meteorShower: // meteor shower
           // Offsetting by the full size, not half, centres the star, because DrawPointedStar
           // builds it in a box twice the size wide.
-          ptempX = pX - (int)mDSOObjectSize.meteorShower;
-          ptempY = pY - (int)mDSOObjectSize.meteorShower;
+          ptempX = pX - mDSOObjectSize.meteorShower;
+          ptempY = pY - mDSOObjectSize.meteorShower;
 
-          DrawPointedStar((int)mDSOObjectSize.meteorShower, ptempX, ptempY, Color.Yellow);
+          DrawPointedStar(mDSOObjectSize.meteorShower, ptempX, ptempY, Color.Yellow);
           break;
         case DeepSkyDrawType.G2Star: // G2 star
           // Same centring as the meteor radiant: subtract the full size because the star's box is
           // 2*size wide.
-          ptempX = pX - (int)mDSOObjectSize.g2Star;
-          ptempY = pY - (int)mDSOObjectSize.g2Star;
+          ptempX = pX - mDSOObjectSize.g2Star;
+          ptempY = pY - mDSOObjectSize.g2Star;
 
-          DrawPointedStar((int)mDSOObjectSize.g2Star, ptempX, ptempY, Color.White);
+          DrawPointedStar(mDSOObjectSize.g2Star, ptempX, ptempY, Color.White);
           break;
         default:
           // Reached only for a DeepSkyDrawType value without a case above. It shows a message box
@@ -1303,7 +1302,7 @@ namespace AWBGraphics
 
         newGraphics.DrawImage(bmSource, offsetX, offsetY, targetImgWidth, targetImgHeight);
       }
-      return newImage; ;
+      return newImage;
     }
     /// <summary>
     /// Fills a five-pointed star inside a box of 2*pSize by 2*pSize. Its top-left corner is at (pX,
