@@ -1316,20 +1316,20 @@ namespace AWBGraphics
 
       using (SolidBrush starBrush = new SolidBrush(pColour))
       { 
-        double pHour = -(Math.PI / 2d);    // -90 degrees to start at the top
+        double angle = -(Math.PI / 2d);    // -90 degrees to start at the top
         // Each step is 0.4 of a turn (144 degrees), so the five points visit every second vertex
         // of a pentagon and trace a pentagram. With the default alternate fill mode of
         // FillPolygon, the inner pentagon stays unfilled.
-        double pDelt = 0.4d * 2d * Math.PI;
+        double angleStep = 0.4d * 2d * Math.PI;
 
         // calcuate the 5 points of the 5 pointed star
         for (int cnt = 0; cnt <= 4; cnt++)
         {
           // Points are computed relative to the box corner, so a radius pSize circle centred at
           // (pSize, pSize) covers the box from 0 to 2*pSize.
-          pDestPoints[cnt].X = (int)Math.Round(pSize + (double)pSize * Math.Cos(pHour));
-          pDestPoints[cnt].Y = (int)Math.Round(pSize + (double)pSize * Math.Sin(pHour));
-          pHour = pHour + pDelt;
+          pDestPoints[cnt].X = (int)Math.Round(pSize + pSize * Math.Cos(angle));
+          pDestPoints[cnt].Y = (int)Math.Round(pSize + pSize * Math.Sin(angle));
+          angle = angle + angleStep;
         }
         // The translation moves the box onto the chart.
         mGraphics.TranslateTransform(pX, pY);
