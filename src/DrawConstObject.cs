@@ -143,7 +143,6 @@ namespace AWBGraphics
 
     #endregion //Star Bitmap Definitions, for default colours
 
-    private const int DSOSIZE = 16;
     /// <summary>
     /// Every symbol bitmap has a black background. Turning black transparent lets only the symbol
     /// show over whatever is already on the chart.
@@ -618,9 +617,9 @@ namespace AWBGraphics
       else if (pMag >= 14.5 & pMag <= 15.5)
         indexVal = 15;
       else if (pMag >= 15.5 & pMag <= 16.5)
-        indexVal = DSOSIZE;
+        indexVal = 16;
       else
-        indexVal = DSOSIZE;
+        indexVal = 16;
 
       Bitmap bmp = null;
 
