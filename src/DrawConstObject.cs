@@ -738,33 +738,24 @@ namespace AWBGraphics
     public void DrawDoubleStar(int pMag, int pX, int pY)
     {
       int dblStarWidth, dblStarHeight;
-      Pen starPen = new Pen(Color.White, 1f);
 
-      try
+      if (pMag <= 3)
       {
-        if (pMag <= 3)
-        {
-          dblStarWidth = (int)(Math.Round(doubleStarLT3.Width / 2.0));
-          dblStarHeight = (int)(Math.Round(doubleStarLT3.Height / 2.0));
+        dblStarWidth = (int)(Math.Round(doubleStarLT3.Width / 2.0));
+        dblStarHeight = (int)(Math.Round(doubleStarLT3.Height / 2.0));
 
-          // move widths and heights i antilaced to the image, this makes the stars center of origin i nthe center of the star
-          // and rotates around teh centre, not the top left corner
-                    mGraphics.DrawImage(doubleStarLT3, Convert.ToInt32(pX - dblStarWidth), Convert.ToInt32(pY - dblStarHeight));
-        }
-        else
-        {
-          dblStarWidth = (int)(Math.Round(doubleStarGT3.Width / 2.0));
-          dblStarHeight = (int)(Math.Round(doubleStarGT3.Height / 2.0));
-
-          // move widths and heights i antilaced to the image, this makes the stars center of origin i nthe center of the star
-          // and rotates around teh centre, not the top left corner
-                    mGraphics.DrawImage(doubleStarGT3, Convert.ToInt32(pX - dblStarWidth), Convert.ToInt32(pY - dblStarHeight));
-        }
+        // move widths and heights i antilaced to the image, this makes the stars center of origin i nthe center of the star
+        // and rotates around teh centre, not the top left corner
+        mGraphics.DrawImage(doubleStarLT3, pX - dblStarWidth, pY - dblStarHeight);
       }
-      finally
+      else
       {
-        if (starPen != null)
-          starPen.Dispose();
+        dblStarWidth = (int)(Math.Round(doubleStarGT3.Width / 2.0));
+        dblStarHeight = (int)(Math.Round(doubleStarGT3.Height / 2.0));
+
+        // move widths and heights i antilaced to the image, this makes the stars center of origin i nthe center of the star
+        // and rotates around teh centre, not the top left corner
+        mGraphics.DrawImage(doubleStarGT3, pX - dblStarWidth, pY - dblStarHeight);
       }
     }
 
