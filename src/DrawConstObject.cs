@@ -186,25 +186,6 @@ namespace AWBGraphics
       doubleStarLT3.MakeTransparent(Color.Black);
       doubleStarGT3.MakeTransparent(Color.Black);
 
-      ucac4StarBmpMagMn1.MakeTransparent(Color.Black);    // makes the bmp image tranparent, so the backround of checkimg is not drawn on top of the chart
-      ucac4StarBmpMag0.MakeTransparent(Color.Black);
-      ucac4StarBmpMag1.MakeTransparent(Color.Black);
-      ucac4StarBmpMag2.MakeTransparent(Color.Black);
-      ucac4StarBmpMag3.MakeTransparent(Color.Black);
-      ucac4StarBmpMag4.MakeTransparent(Color.Black);
-      ucac4StarBmpMag5.MakeTransparent(Color.Black);
-      ucac4StarBmpMag6.MakeTransparent(Color.Black);
-      ucac4StarBmpMag7.MakeTransparent(Color.Black);
-      ucac4StarBmpMag8.MakeTransparent(Color.Black);
-      ucac4StarBmpMag9.MakeTransparent(Color.Black);
-      ucac4StarBmpMag10.MakeTransparent(Color.Black);
-      ucac4StarBmpMag11.MakeTransparent(Color.Black);
-      ucac4StarBmpMag12.MakeTransparent(Color.Black);
-      ucac4StarBmpMag13.MakeTransparent(Color.Black);
-      ucac4StarBmpMag14.MakeTransparent(Color.Black);
-      ucac4StarBmpMag15.MakeTransparent(Color.Black);
-      ucac4StarBmpMag16.MakeTransparent(Color.Black);
-
       cometBmp.MakeTransparent(Color.Black);    // makes the bmp image tranparent, so the backround of checkimg is not drawn on top of the chart
 
       moon0.MakeTransparent(Color.Black);    // makes the bmp image tranparent, so the backround of backround is not drawn on top of the chart
