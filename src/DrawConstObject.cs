@@ -1517,25 +1517,20 @@ namespace AWBGraphics
       {
         Color pPixel;
 
+        for (int intX = 0; intX <= pBmp.Width - 1; intX++)
         {
-          var withBlock = pBmp;
-          var loopTo = withBlock.Width - 1;
-          for (int intX = 0; intX <= loopTo; intX++)
+          for (int intY = 0; intY <= pBmp.Height - 1; intY++)
           {
-            var loopTo1 = withBlock.Height - 1;
-            for (int intY = 0; intY <= loopTo1; intY++)
-            {
-              pPixel = pBmp.GetPixel(intX, intY);
+            pPixel = pBmp.GetPixel(intX, intY);
 
-              // Only exact ARGB matches flip, so anti-aliased grey edges keep their shade.
-              if (pPixel == Color.FromArgb(255, 0, 0, 0))
-              {
-                pBmp.SetPixel(intX, intY, Color.White);
-              }
-              else if (pPixel == Color.FromArgb(255, 255, 255, 255))
-              {
-                pBmp.SetPixel(intX, intY, Color.Black);
-              }
+            // Only exact ARGB matches flip, so anti-aliased grey edges keep their shade.
+            if (pPixel == Color.FromArgb(255, 0, 0, 0))
+            {
+              pBmp.SetPixel(intX, intY, Color.White);
+            }
+            else if (pPixel == Color.FromArgb(255, 255, 255, 255))
+            {
+              pBmp.SetPixel(intX, intY, Color.Black);
             }
           }
         }
