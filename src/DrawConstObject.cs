@@ -2012,23 +2012,18 @@ namespace AWBGraphics
       byte r, g, b;
       int threhold = 200;
 
+      for (intX = 0; intX <= pStarImage.Width - 1; intX++)
       {
-        var withBlock = pStarImage;
-        var loopTo = withBlock.Width - 1;
-        for (intX = 0; intX <= loopTo; intX++)
+        for (intY = 0; intY <= pStarImage.Height - 1; intY++)
         {
-          var loopTo1 = withBlock.Height - 1;
-          for (intY = 0; intY <= loopTo1; intY++)
+
+          r = pStarImage.GetPixel(intX, intY).R;
+          g = pStarImage.GetPixel(intX, intY).G;
+          b = pStarImage.GetPixel(intX, intY).B;
+
+          if (r > threhold | g > threhold | b > threhold)
           {
-
-            r = pStarImage.GetPixel(intX, intY).R;
-            g = pStarImage.GetPixel(intX, intY).G;
-            b = pStarImage.GetPixel(intX, intY).B;
-
-            if (r > threhold | g > threhold | b > threhold)
-            {
-              pStarImage.SetPixel(intX, intY, Color.FromArgb(pStarImage.GetPixel(intX, intY).A, pSpectralCour));
-            }
+            pStarImage.SetPixel(intX, intY, Color.FromArgb(pStarImage.GetPixel(intX, intY).A, pSpectralCour));
           }
         }
       }
