@@ -1957,7 +1957,7 @@ namespace AWBGraphics
     /// of the same class, then white. Example: "A4" is not in the table, so it falls back to the A0
     /// row, 185,201,255.
     /// </summary>
-    private void GetRGBforSpectralType(string pTYpe, string pSubType, ref Color pRGB)
+    private void GetRGBforSpectralType(string pType, string pSubType, ref Color pRGB)
     {
       int r = 0;
       int g = 0;
@@ -1965,9 +1965,9 @@ namespace AWBGraphics
       bool gotcolour = false;
 
       // funtion retruns red gren and blue colour for the star spectrl and sub type. The spctrl suibtype theerefore must exist, and be a t its first index of 0
-      for (int cnt = 0, loopTo = starSpectralColour.GetUpperBound(0); cnt <= loopTo; cnt++)
+      for (int cnt = 0; cnt <= starSpectralColour.GetUpperBound(0); cnt++)
       {
-        if ((starSpectralColour[cnt, 0] ?? "") == (pTYpe ?? "") & (starSpectralColour[cnt, 1] ?? "") == (pSubType ?? ""))
+        if (starSpectralColour[cnt, 0] == pType & starSpectralColour[cnt, 1] == pSubType)
         {
           r = System.Convert.ToInt32(starSpectralColour[cnt, 2], CultureInfo.InvariantCulture);
           g = System.Convert.ToInt32(starSpectralColour[cnt, 3], CultureInfo.InvariantCulture);
@@ -1979,9 +1979,9 @@ namespace AWBGraphics
       // if not found do again, but this time just compare the first element
       if (!gotcolour)
       {
-        for (int cnt = 0, loopTo1 = starSpectralColour.GetUpperBound(0); cnt <= loopTo1; cnt++)
+        for (int cnt = 0; cnt <= starSpectralColour.GetUpperBound(0); cnt++)
         {
-          if ((starSpectralColour[cnt, 0].Substring(0, 1) ?? "") == (pTYpe ?? ""))
+          if (starSpectralColour[cnt, 0].Substring(0, 1) == pType)
           {
             r = System.Convert.ToInt32(starSpectralColour[cnt, 2], CultureInfo.InvariantCulture);
             g = System.Convert.ToInt32(starSpectralColour[cnt, 3], CultureInfo.InvariantCulture);
